@@ -93,9 +93,16 @@ internal static class CsvTools
             return false;
         }
 
+        var addNewLine = IsNewLineEndedFile(path);
         using var streamWriter = new StreamWriter(path, true);
         using var csvWriter = GetWriter(streamWriter);
+        if (addNewLine)
+        {
+            csvWriter.NextRecord();
+        }
+
         AddRow(rowContent, csvWriter);
+        csvWriter.NextRecord();
 
         return true;
     }
@@ -120,10 +127,7 @@ internal static class CsvTools
 
         // Reads the last byte of the file before the append stream is opened.
         var addNewLine = IsNewLineEndedFile(path);
-        // Only the first row can need the line-break prefix, because each row written afterwards
-        // ends with NextRecord.
-        var rows = rowsContents.Split([Environment.NewLine], StringSplitOptions.None)
-            .Select((r, index) => index == 0 && addNewLine ? $"{Environment.NewLine}{r}" : r).ToList();
+        var rows = rowsContents.Split([Environment.NewLine], StringSplitOptions.None).ToList();
         if (rows.Count == 0)
         {
             return false;
@@ -131,6 +135,13 @@ internal static class CsvTools
 
         using var streamWriter = new StreamWriter(path, true);
         using var csvWriter = GetWriter(streamWriter);
+        // Only the first row can need a line break before it, because each row written ends
+        // with NextRecord.
+        if (addNewLine)
+        {
+            csvWriter.NextRecord();
+        }
+
         foreach (var row in rows)
         {
             var tRow = CreateRow(row);
@@ -417,8 +428,8 @@ internal static class CsvTools
             using var csvReader = GetReader(reader);
             var rows = csvReader.GetRecords<dynamic>().Cast<IDictionary<string, object>>().ToList();
 
-            // This compares the column number with the row count.
-            if (rows.Count < indexCol)
+            // A column number past the widest row gives an empty string.
+            if (rows.Select(x => x.Count).DefaultIfEmpty().Max() < indexCol)
             {
                 return string.Empty;
             }
@@ -538,9 +549,15 @@ internal static class CsvTools
     {
         using var fs = new FileStream(path, FileMode.Open);
         using var br = new BinaryReader(fs);
+        // An empty file needs no line break before its first row.
+        if (fs.Length == 0)
+        {
+            return false;
+        }
+
         fs.Position = fs.Length - 1;
-        // Returns true when the last byte is not '\n'. AddRows then prefixes the first new row
-        // with a line break so it does not join the file's last line.
+        // Returns true when the last byte is not '\n'. AddRow and AddRows then write a line break
+        // before the first new row so it does not join the file's last line.
         return (int)br.Read() != (int)'\n';
     }
 
@@ -631,10 +648,10 @@ internal static class CsvTools
                     _ = _openCsv.TryGetValue(path, out csv);
                 }
 
-                // Each Read advances one record. The loop stops once the counter reaches indexRow
-                // - 1 and is incremented past it. Starting from 1 with indexRow 4, this takes
-                // three reads and leaves the position at 4.
-                while (csv.Item2.Read())
+                // Each Read advances one record, and only while the position is before indexRow,
+                // so going to the current row stays there. Starting from 1 with indexRow 4, this
+                // takes three reads and leaves the position at 4.
+                while (csv.Item1 < indexRow && csv.Item2.Read())
                 {
                     if (csv.Item1 >= indexRow - 1)
                     {

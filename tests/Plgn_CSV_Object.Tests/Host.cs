@@ -37,6 +37,12 @@ public static class Host
         return Plugin.RunCommand(command, args).Result;
     }
 
+    /// <summary>The file's content with "\n" for every line break.</summary>
+    public static string Lines(string path)
+    {
+        return File.ReadAllText(path).Replace("\r\n", "\n");
+    }
+
     /// <summary>Writes a CSV file of its own into a new temporary folder and returns its path.</summary>
     public static string Csv(string content)
     {

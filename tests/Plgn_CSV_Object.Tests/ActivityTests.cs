@@ -15,7 +15,7 @@ namespace Plgn_CSV_Object.Tests;
 public class ActivityTests
 {
     [Theory]
-    [InlineData("SetSeparator", "Separator=|", null, "get_row row=2", "Ann|30|Oslo")]
+    [InlineData("SetSeparator", "Separator=|", null, "get_cols_count", "1")]
     [InlineData("GetCell", "Row=2 Col=3", "Oslo", null, null)]
     [InlineData("GetRowsCount", "", "4", null, null)]
     [InlineData("GetRow", "Row=3", "Bob;25;Rome", null, null)]

@@ -52,6 +52,11 @@ public class CommandTests
         try
         {
             Assert.Equal($"b{Environment.NewLine}2", Run("get_col", path, "col=2"));
+            Run("set_separator", "separator=|");
+            var piped = "path=" + Csv("a|b,c\n1|2,3\n");
+            Assert.Equal("b,c", Run("get_cell", piped, "row=1", "col=2"));
+            Assert.Equal("1|2,3", Run("get_row", piped, "row=2"));
+            Assert.Equal("[[\"a\",\"b,c\"],[\"1\",\"2,3\"]]", Run("get_rows", piped, "offset=0", "limit=-1", "cols="));
         }
         finally
         {

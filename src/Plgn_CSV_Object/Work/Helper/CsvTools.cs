@@ -751,7 +751,10 @@ internal static class CsvTools
     private static DataSet GetDataSet(string path, Func<IExcelDataReader, int, bool> filterColumn, bool useHeaderRow = false)
     {
         using var stream = File.Open(path, FileMode.Open, FileAccess.Read);
-        using var reader = ExcelReaderFactory.CreateCsvReader(stream);
+        using var reader = ExcelReaderFactory.CreateCsvReader(stream, new ExcelReaderConfiguration
+        {
+            AutodetectSeparators = new[] { _separator },
+        });
         return reader.AsDataSet(new ExcelDataSetConfiguration
         {
             ConfigureDataTable = _ => new ExcelDataTableConfiguration

@@ -40,6 +40,7 @@ public class RuleTests
     {
         Assert.Equal($"c{Environment.NewLine}3", Run("get_col", "path=" + Csv("a;b;c\n1;2;3\n"), "col=3"));
         Assert.Equal("", Run("get_col", "path=" + Csv(People), "col=4"));
+        Assert.Equal($"c{Environment.NewLine}", Run("get_col", "path=" + Csv("a;b;c\n1;2\n"), "col=3"));
     }
 
     [Fact]

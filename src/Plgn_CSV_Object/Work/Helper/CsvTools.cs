@@ -44,8 +44,8 @@ internal static class CsvTools
         
         var dataTable = GetDataSet(path, (_, _) => true).Tables[0];
 
-        // Numbers past the end of the table give an empty string rather than an exception.
-        if (dataTable.Rows.Count <= row || dataTable.Columns.Count <= col)
+        // Numbers of 0 or past the end of the table give an empty string rather than an exception.
+        if (row < 0 || col < 0 || dataTable.Rows.Count <= row || dataTable.Columns.Count <= col)
         {
             return string.Empty;
         }
@@ -76,7 +76,7 @@ internal static class CsvTools
 
         var dataTable = GetDataSet(path, (_, _) => true).Tables[0];
 
-        if (dataTable.Rows.Count <= row)
+        if (row < 0 || dataTable.Rows.Count <= row)
         {
             return string.Empty;
         }
@@ -241,6 +241,11 @@ internal static class CsvTools
             using (var csvReader = GetReader(reader))
             {
                 records = csvReader.GetRecords<dynamic>().ToList();
+                if (rowsArr.Any(i => i < 1 || i > records.Count))
+                {
+                    return false;
+                }
+
                 // Rows are removed from the highest index down, so each removal does not shift the
                 // rows still waiting to be removed. For "2,5", row 5 goes first and row 2 is still
                 // at position 2.
@@ -266,14 +271,19 @@ internal static class CsvTools
 
     public static bool ClearRow([FilePath] string path, int indexRow)
     {
-        if (File.Exists(path))
+        if (File.Exists(path) && indexRow > 0)
         {
             List<dynamic> records;
             using (var reader = new StreamReader(path))
             using (var csvReader = GetReader(reader))
             {
                 records = csvReader.GetRecords<dynamic>().ToList();
-                // The row number is 1-based and is not range-checked here.
+                if (indexRow > records.Count)
+                {
+                    return false;
+                }
+
+                // The row number is 1-based.
                 ClearRow(records[indexRow - 1] as IDictionary<string, object>);
 
             }
@@ -435,9 +445,9 @@ internal static class CsvTools
             }
 
             // With HasHeaderRecord off, columns are keyed Field1, Field2 and so on, counting from
-            // 1.
+            // 1. A row too short to hold the column gives an empty line.
             var colName = $"Field{indexCol}";
-            var result = rows.Select(x => x[colName].ToString());
+            var result = rows.Select(x => x.ContainsKey(colName) ? x[colName].ToString() : string.Empty);
 
             return string.Join(Environment.NewLine, result);
         }

@@ -178,9 +178,9 @@ internal static class CsvTools
             }
 
             using (var writer = new StreamWriter(path))
-            using (var csvReader = GetWriter(writer))
+            using (var csvWriter = GetWriter(writer))
             {
-                csvReader.WriteRecords(records);
+                csvWriter.WriteRecords(records);
             }
 
             return true;
@@ -209,9 +209,9 @@ internal static class CsvTools
             }
 
             using (var writer = new StreamWriter(path))
-            using (var csvReader = GetWriter(writer))
+            using (var csvWriter = GetWriter(writer))
             {
-                csvReader.WriteRecords(records);
+                csvWriter.WriteRecords(records);
             }
 
             return true;
@@ -289,9 +289,9 @@ internal static class CsvTools
             }
 
             using (var writer = new StreamWriter(path))
-            using (var csvReader = GetWriter(writer))
+            using (var csvWriter = GetWriter(writer))
             {
-                csvReader.WriteRecords(records);
+                csvWriter.WriteRecords(records);
             }
 
             return true;
@@ -323,9 +323,9 @@ internal static class CsvTools
             }
 
             using (var writer = new StreamWriter(path))
-            using (var csvReader = GetWriter(writer))
+            using (var csvWriter = GetWriter(writer))
             {
-                csvReader.WriteRecords(records);
+                csvWriter.WriteRecords(records);
             }
 
             return true;
@@ -486,8 +486,8 @@ internal static class CsvTools
             }
 
             using var writer = new StreamWriter(path);
-            using var csvReader = GetWriter(writer);
-            csvReader.WriteRecords(records);
+            using var csvWriter = GetWriter(writer);
+            csvWriter.WriteRecords(records);
 
             return true;
         }
@@ -514,9 +514,9 @@ internal static class CsvTools
             }
 
             using (var writer = new StreamWriter(path))
-            using (var csvReader = GetWriter(writer))
+            using (var csvWriter = GetWriter(writer))
             {
-                csvReader.WriteRecords(records);
+                csvWriter.WriteRecords(records);
             }
 
             return true;
@@ -544,9 +544,9 @@ internal static class CsvTools
             }
 
             using (var writer = new StreamWriter(path))
-            using (var csvReader = GetWriter(writer))
+            using (var csvWriter = GetWriter(writer))
             {
-                csvReader.WriteRecords(records);
+                csvWriter.WriteRecords(records);
             }
 
             return true;

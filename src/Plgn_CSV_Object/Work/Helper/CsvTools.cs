@@ -144,8 +144,8 @@ internal static class CsvTools
 
         foreach (var row in rows)
         {
-            var tRow = CreateRow(row);
-            csvWriter.WriteRecord(tRow);
+            var record = CreateRow(row);
+            csvWriter.WriteRecord(record);
             csvWriter.NextRecord();
         }
 
@@ -370,14 +370,14 @@ internal static class CsvTools
     {
         try
         {
-            var cols2 = cols?.Split(',').ToList() ?? new List<string>();
+            var colEntries = cols?.Split(',').ToList() ?? new List<string>();
           
-            var colIndexes = cols2.Select(i =>
+            var colIndexes = colEntries.Select(i =>
             {
                 // Entries that are not numbers parse to 0 and are filtered out. They are treated
                 // as column names in the later step.
-                _ =int.TryParse(i, out var ii);
-                return ii;
+                _ = int.TryParse(i, out var index);
+                return index;
             }).Where(i => i > 0).ToList();
 
             // The first row is taken as the header, and returned first, whenever cols is given.
@@ -405,7 +405,7 @@ internal static class CsvTools
             // When no numeric indexes were given, the names in cols are resolved to column
             // positions. These positions are removed from each row from the highest down, so
             // earlier removals do not shift later positions.
-            colIndexes = cols2.Select(table.Columns.IndexOf).OrderByDescending(i => i).ToList();
+            colIndexes = colEntries.Select(table.Columns.IndexOf).OrderByDescending(i => i).ToList();
             foreach (var obj in objects)
             {
                 colIndexes.ForEach(obj.RemoveAt);
@@ -459,23 +459,22 @@ internal static class CsvTools
     {
         if (File.Exists(path) && indexCol > 0)
         {
-            var cols = colContent.Split([Environment.NewLine], StringSplitOptions.None).ToList();
+            var cells = colContent.Split([Environment.NewLine], StringSplitOptions.None).ToList();
             var records = new List<dynamic>();
 
-            var dataset = GetDataSet(path, (_, _) => true);
-            var dataSet = dataset.Tables[0];
+            var table = GetDataSet(path, (_, _) => true).Tables[0];
 
             var newColumnName = "newCol";
             // The new column is placed right after column indexCol, which is 1-based.
-            dataSet.Columns.InsertAfter(dataSet.Columns[indexCol - 1], new DataColumn(newColumnName));
+            table.Columns.InsertAfter(table.Columns[indexCol - 1], new DataColumn(newColumnName));
             var indexRow = 0;
-            foreach (DataRow row in dataSet.Rows)
+            foreach (DataRow row in table.Rows)
             {
                 // Lines in colContent fill the new column row by row. Rows beyond the supplied
                 // lines keep an empty cell.
-                if (cols.Count > indexRow)
+                if (cells.Count > indexRow)
                 {
-                    row[newColumnName] = cols[indexRow];
+                    row[newColumnName] = cells[indexRow];
                 }
 
                 // Each table row is rebuilt as a Field-keyed record so CsvWriter writes it without

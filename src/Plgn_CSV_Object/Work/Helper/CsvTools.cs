@@ -23,7 +23,7 @@ internal static class CsvTools
     /// open between calls. The tuple is a value type, so any change to the position must be written
     /// back into the dictionary.
     /// </summary>
-    private static readonly Dictionary<string, (int, CsvReader)> _openCsv = new();
+    private static readonly Dictionary<string, (int Position, CsvReader Reader)> _openCsv = new();
 
     public static void SetSeparator(string separator)
     {
@@ -593,7 +593,7 @@ internal static class CsvTools
     {
         if (_openCsv.TryGetValue(path, out var csv))
         {
-            csv.Item2.Dispose();
+            csv.Reader.Dispose();
             return _openCsv.Remove(path);
         }
 
@@ -608,13 +608,13 @@ internal static class CsvTools
             {
                 // The result of Read is not checked. Past the last record, GetRecord throws and
                 // the exception message is returned as the row text.
-                csv.Item2.Read();
-                csv.Item1++;
+                csv.Reader.Read();
+                csv.Position++;
                 // The tuple is a copy, so the incremented position only persists once it is stored
                 // back.
                 _openCsv[path] = csv;
 
-                return CreateRow(_openCsv[path].Item2.GetRecord<dynamic>());
+                return CreateRow(_openCsv[path].Reader.GetRecord<dynamic>());
             }
 
             return string.Empty;
@@ -634,7 +634,7 @@ internal static class CsvTools
 
         try
         {
-            return CreateRow(csv.Item2.GetRecord<dynamic>());
+            return CreateRow(csv.Reader.GetRecord<dynamic>());
         }
         catch (Exception e)
         {
@@ -650,7 +650,7 @@ internal static class CsvTools
             {
                 // The reader cannot move backwards. To reach an earlier row, the file is reopened
                 // at row 1 and read forward again.
-                if (csv.Item1 > indexRow)
+                if (csv.Position > indexRow)
                 {
                     Close(path);
                     _ = Open(path);
@@ -660,17 +660,17 @@ internal static class CsvTools
                 // Each Read advances one record, and only while the position is before indexRow,
                 // so going to the current row stays there. Starting from 1 with indexRow 4, this
                 // takes three reads and leaves the position at 4.
-                while (csv.Item1 < indexRow && csv.Item2.Read())
+                while (csv.Position < indexRow && csv.Reader.Read())
                 {
-                    if (csv.Item1 >= indexRow - 1)
+                    if (csv.Position >= indexRow - 1)
                     {
-                        csv.Item1++;
+                        csv.Position++;
 
                         break;
 
                     }
 
-                    csv.Item1++;
+                    csv.Position++;
                 }
 
                 // The updated position must be stored back because the tuple is a value type.

@@ -229,7 +229,7 @@ internal static class CsvTools
             {
                 PluginBase._Connector?.AddErrorToDebugPane("remove_rows -> параметр rows - число в массиве не распознано");
                 return false;
-            };
+            }
 
             rowsArr.Add(index);
         }
@@ -567,7 +567,7 @@ internal static class CsvTools
         fs.Position = fs.Length - 1;
         // Returns true when the last byte is not '\n'. AddRow and AddRows then write a line break
         // before the first new row so it does not join the file's last line.
-        return (int)br.Read() != (int)'\n';
+        return br.Read() != '\n';
     }
 
     public static bool Open([FilePath] string path)

@@ -206,8 +206,8 @@ namespace Plgn_CSV_Object
                     {
                         return await System.Threading.Tasks.Task.Run(async () =>
                         {
-                            // Column count is taken for the given row, so rows of different length
-                            // may report different counts.
+                            // The row is passed on, but the count is that of the widest row in
+                            // the file, whichever row is given.
                             return Work.Plgn_CSV.get_cols_count(XHEPluginsCommon.StringObjectConverter.convert_from_string<string>(await XHE.Plugin.Tools.FileTools.GetFullPathFromScriptFolder(args["path"] switch {"null" or "null!" or "NULL" or "None" => null, _ => args["path"]}, _Connector, typeof(Work.Plgn_CSV).GetMethod(nameof(Work.Plgn_CSV.get_cols_count)).GetParameters().First(x => x.Name.Equals("path")).GetCustomAttribute<FilePathAttribute>())), XHEPluginsCommon.StringObjectConverter.convert_from_string<int>(args["row"]));
                         }).ContinueWith(x => XHEPluginsCommon.StringObjectConverter.convert_to_string(x.Result));
                     }
